@@ -89,8 +89,8 @@ namespace Syvotro.Collections
         }
 
         /// <summary>
-        /// Empties the queue into the returned array in dequeue order, so the queue ends up with
-        /// zero items.
+        /// Returns a copy of the items in dequeue order, taken under the read lock; the queue keeps
+        /// its items.
         /// </summary>
         public T[] ToArray()
         {
@@ -98,14 +98,7 @@ namespace Syvotro.Collections
 
             try
             {
-                List<T> items = new List<T>();
-
-                while (this.queue.Count > 0)
-                {
-                    items.Add(this.queue.Dequeue());
-                }
-
-                return items.ToArray();
+                return this.queue.ToArray();
             }
             finally
             {
