@@ -36,8 +36,8 @@ namespace Syvotro.Collections
         #region Public Methods
 
         /// <summary>
-        /// Releases the write lock only if Lock was called without a matching Unlock; otherwise it
-        /// does nothing.
+        /// Releases the write lock if Lock was called without a matching Unlock, then disposes the
+        /// lock itself, so the queue can't be used afterwards.
         /// </summary>
         public void Dispose()
         {
@@ -45,6 +45,8 @@ namespace Syvotro.Collections
             {
                 this.Unlock();
             }
+
+            this.locker.Dispose();
         }
 
         /// <summary>

@@ -64,8 +64,6 @@ namespace Syvotro.Tests
             queue.Dispose();
 
             Assert.False(queue.IsLocked);
-            queue.Enqueue(1);
-            Assert.Equal(1, queue.Count);
         }
 
         [Fact]
