@@ -80,9 +80,7 @@ namespace Syvotro.Collections
 
             try
             {
-                Queue<T> q = new Queue<T>(this.queue);
-
-                return q;
+                return new Queue<T>(this.queue);
             }
             finally
             {
