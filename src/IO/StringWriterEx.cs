@@ -4,7 +4,7 @@ using System.Text;
 namespace Syvotro.IO
 {
     /// <summary>
-    /// This class extends StringWriter so that you can set the encoding encoding for
+    /// This class extends StringWriter so that you can set the encoding for
     /// the string that gets written through this class.
     /// </summary>
     public class StringWriterEx : System.IO.StringWriter
